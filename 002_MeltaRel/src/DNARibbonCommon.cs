@@ -6,6 +6,7 @@ using log4net.Config;
 using log4net.Core;
 using System.Threading;
 using SharedLibrary.Resources;
+using DNAAPI;
 
 namespace MeltaRel
 {

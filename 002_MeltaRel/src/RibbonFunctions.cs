@@ -5,7 +5,6 @@ using log4net;
 using SExcel = Microsoft.Office.Interop.Excel;
 using SPowerPoint = Microsoft.Office.Interop.PowerPoint;
 using SWord = Microsoft.Office.Interop.Word;
-using Resources;
 using Office = Microsoft.Office.Core;
 
 namespace MeltaRel

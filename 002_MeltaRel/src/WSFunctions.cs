@@ -1,6 +1,5 @@
 using DNAAPI;
 using log4net;
-using Resources;
 using SharedLibrary;
 using System;
 using System.Collections.Specialized;

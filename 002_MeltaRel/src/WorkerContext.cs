@@ -48,6 +48,12 @@ namespace MeltaRel
             DocInfo.document = _pres;
         }
 
+        public DNARibbonCommon ribbon
+        {
+            get;
+            set;
+        }
+
         public SWord.Document doc
         {
             get;
