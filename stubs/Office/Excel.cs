@@ -12,16 +12,15 @@ namespace Microsoft.Office.Interop.Excel
         public event Action<Workbook> WorkbookActivate;
 
         /// <summary>
-        /// Excel's part: opens the file as the active workbook and tells the add-in.
+        /// Office's part: makes the workbook active and tells the add-in.
         /// </summary>
-        public Workbook Open(string fileName)
+        public void Activate(Workbook workbook)
         {
-            ActiveWorkbook = new Workbook(fileName);
+            ActiveWorkbook = workbook;
             if (WorkbookActivate != null)
             {
                 WorkbookActivate(ActiveWorkbook);
             }
-            return ActiveWorkbook;
         }
     }
 

@@ -21,16 +21,15 @@ namespace Microsoft.Office.Interop.PowerPoint
         public event Action<Presentation, DocumentWindow> WindowActivate;
 
         /// <summary>
-        /// PowerPoint's part: opens the file in a window that becomes active, and tells the add-in.
+        /// Office's part: makes the presentation active in a new window and tells the add-in.
         /// </summary>
-        public Presentation Open(string fileName)
+        public void Activate(Presentation presentation)
         {
-            ActivePresentation = new Presentation(fileName);
+            ActivePresentation = presentation;
             if (WindowActivate != null)
             {
                 WindowActivate(ActivePresentation, new DocumentWindow());
             }
-            return ActivePresentation;
         }
     }
 

@@ -37,16 +37,15 @@ namespace Microsoft.Office.Interop.Word
         public event Action DocumentChange;
 
         /// <summary>
-        /// Word's part: opens the file as the active document and tells the add-in.
+        /// Office's part: makes the document active and tells the add-in.
         /// </summary>
-        public Document Open(string fileName)
+        public void Activate(Document document)
         {
-            ActiveDocument = new Document(this, fileName);
+            ActiveDocument = document;
             if (DocumentChange != null)
             {
                 DocumentChange();
             }
-            return ActiveDocument;
         }
     }
 

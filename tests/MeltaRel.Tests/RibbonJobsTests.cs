@@ -18,7 +18,7 @@ namespace MeltaRel.Tests
         public void DnaDocumentShowsServerAndLastSaveWhileLoggedOut()
         {
             TestServer.LoadDnaDocument();
-            SWord.Document doc = new SWord.Application().Open(TestServer.NewFile("report.docx", "text"));
+            SWord.Document doc = new SWord.Document(new SWord.Application(), TestServer.NewFile("report.docx", "text"));
 
             RibbonFunctions.EnableDNARibbon(ribbon, doc);
 
