@@ -46,7 +46,6 @@ namespace MeltaRel.Tests
             new DocInfo();
             File.Delete(SessionFile);
             string document = "42/" + Guid.NewGuid().ToString("N") + "/report.docx";
-            DocInfo.LoadInfo(null);
             DocInfo.LoadInfo(new Dictionary<string, string>
             {
                 { "dnaUrl", "http://127.0.0.1:" + Port + "/" },
