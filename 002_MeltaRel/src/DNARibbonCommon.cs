@@ -62,8 +62,14 @@ namespace MeltaRel
 
         private void dnaDocumentUrlButton_Click(object sender, RibbonControlEventArgs e)
         {
-            // Process.Start hands the URL to the shell, so the page opens in the default browser.
-            Process.Start(DocInfo.dnaDocUrl);
+            // Process.Start hands the URL to the shell, so the page opens in the default browser;
+            // only a web address is handed on, never a local program or file.
+            Uri docUrl;
+            if (Uri.TryCreate(DocInfo.dnaDocUrl, UriKind.Absolute, out docUrl)
+                && (docUrl.Scheme == Uri.UriSchemeHttp || docUrl.Scheme == Uri.UriSchemeHttps))
+            {
+                Process.Start(docUrl.AbsoluteUri);
+            }
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using DNAAPI;
 using Microsoft.Office.Tools.Ribbon;
 using SharedLibrary.Resources;
@@ -115,6 +117,20 @@ namespace MeltaRel.Tests
             Assert.Equal(Resource.modifiedInDNA, ribbon.labelLastSaved.Label);
             DateTime modified = DateTime.ParseExact(ribbon.labelDateTime.Label, "dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             Assert.InRange(modified, DateTime.Now.AddMinutes(-1), DateTime.Now);
+        }
+
+        [Fact]
+        public void OpenInDnaStartsNoLocalProgramThatTheDocumentNames()
+        {
+            string marker = Path.Combine(TestServer.Folder, Guid.NewGuid().ToString("N"));
+            string program = TestServer.NewFile("program.sh", "#!/bin/sh\ntouch " + marker + "\n");
+            Process.Start(new ProcessStartInfo("chmod", "+x " + program) { UseShellExecute = false }).WaitForExit();
+            DocInfo.dnaDocUrl = program;
+
+            ribbon.dnaDocumentUrlButton.PerformClick();
+
+            Thread.Sleep(1000);
+            Assert.False(File.Exists(marker));
         }
 
         private void Upload(string name, string text)
