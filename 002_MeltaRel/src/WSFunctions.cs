@@ -126,6 +126,10 @@ namespace MeltaRel
                     DocInfo.SetTimeLastSavedToDNA();
                     DocInfo.attRevision = jsonResponse.data.rev;
                 }
+                else
+                {
+                    return false;
+                }
 
 
             }
@@ -136,8 +140,8 @@ namespace MeltaRel
             }
 
 
-            // Returns true even when jsonResponse.success is false; only a missing response or an
-            // exception gives false.
+            // Reached only when the server took the upload; a missing response, a rejected upload
+            // or an exception gives false.
             return true;
 
 
@@ -175,9 +179,11 @@ namespace MeltaRel
             {
 
                 ((System.Runtime.InteropServices.ComTypes.IPersistFile)doc).Save(tempDocFileName, false);
-                // The result of the upload is not checked, so the metadata and label steps below
-                // run even when the upload fails.
-                UpdateDocument(ribbon);
+                // A failed upload stops here, so the metadata, labels and document stay as they were.
+                if (!UpdateDocument(ribbon))
+                {
+                    return false;
+                }
                 DocInfo.saveDocumentProperties(doc);
                 RibbonFunctions.PopulateTimeDateLabel(ribbon, doc);
 
@@ -244,7 +250,10 @@ namespace MeltaRel
                 // SaveCopyAs writes the upload copy, and the open workbook stays bound to its own
                 // file.
                 book.SaveCopyAs(tempDocFileName);
-                UpdateDocument(ribbon);
+                if (!UpdateDocument(ribbon))
+                {
+                    return false;
+                }
                 DocInfo.saveDocumentProperties(book);
                 RibbonFunctions.PopulateTimeDateLabel(ribbon, book);
 
@@ -310,7 +319,10 @@ namespace MeltaRel
 
                 pres.Save();
                 pres.SaveCopyAs(tempDocFileName, Microsoft.Office.Interop.PowerPoint.PpSaveAsFileType.ppSaveAsDefault, Microsoft.Office.Core.MsoTriState.msoTriStateMixed);
-                UpdateDocument(ribbon);
+                if (!UpdateDocument(ribbon))
+                {
+                    return false;
+                }
                 DocInfo.saveDocumentProperties(pres);
                 RibbonFunctions.PopulateTimeDateLabel(ribbon, pres);
 

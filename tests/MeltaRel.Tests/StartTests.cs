@@ -1,5 +1,6 @@
 using System.IO;
 using DNAAPI;
+using Microsoft.Office.Core;
 using Microsoft.Office.Tools.Ribbon;
 using SharedLibrary.Resources;
 using Xunit;
@@ -62,6 +63,46 @@ namespace MeltaRel.Tests
             powerPointStart.Startup(powerPoint, new RibbonFactory());
             powerPoint.Activate(new SPowerPoint.Presentation(TestServer.NewFile("slides.pptx", "powerpoint bytes")));
             AssertSaveClickUploads(powerPointStart.ribbon, "powerpoint bytes");
+        }
+
+        [Fact]
+        public void SaveClicksRejectedByTheServerLeaveTheDocumentsUntouched()
+        {
+            SWord.Application word = new SWord.Application();
+            WordAddIn wordStart = new WordAddIn();
+            wordStart.Startup(word, new RibbonFactory());
+            SWord.Document doc = new SWord.Document(word, TestServer.NewFile("report.docx", "word bytes"));
+            word.Activate(doc);
+            AssertRejectedSaveClickKeeps(wordStart.ribbon, doc);
+
+            SExcel.Application excel = new SExcel.Application();
+            ExcelAddIn excelStart = new ExcelAddIn();
+            excelStart.Startup(excel, new RibbonFactory());
+            SExcel.Workbook book = new SExcel.Workbook(TestServer.NewFile("book.xlsx", "excel bytes"));
+            excel.Activate(book);
+            AssertRejectedSaveClickKeeps(excelStart.ribbon, book);
+
+            SPowerPoint.Application powerPoint = new SPowerPoint.Application();
+            PowerPointAddIn powerPointStart = new PowerPointAddIn();
+            powerPointStart.Startup(powerPoint, new RibbonFactory());
+            SPowerPoint.Presentation pres = new SPowerPoint.Presentation(TestServer.NewFile("slides.pptx", "powerpoint bytes"));
+            powerPoint.Activate(pres);
+            AssertRejectedSaveClickKeeps(powerPointStart.ribbon, pres);
+        }
+
+        /// <summary>
+        /// The server knows no service at the document's update URL and rejects the upload, so no
+        /// save time or revision may be written into the document.
+        /// </summary>
+        private static void AssertRejectedSaveClickKeeps(DNARibbonCommon ribbon, OfficeDocument document)
+        {
+            string stored = TestServer.LoadDnaDocument();
+            DocInfo.updateUrl = "DNA-api/RO/editingServices/noSuchService/" + stored;
+            Assert.Null(WebService.LoginDNA(ribbon, "alice", "secret"));
+
+            ribbon.SaveButton.PerformClick();
+
+            Assert.Empty(document.CustomDocumentProperties);
         }
 
         /// <summary>
