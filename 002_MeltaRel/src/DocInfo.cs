@@ -235,8 +235,8 @@ namespace MeltaRel
         /// </summary>
         public static void SetTimeLastSavedToDNA()
         {
-            modifiedTime = DateTime.Now.ToString("HH:mm:ss");
-            modifiedDate = DateTime.Now.ToString("dd.MM.yyyy");
+            modifiedTime = DateTime.Now.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+            modifiedDate = DateTime.Now.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static void DeleteCookies()

@@ -95,11 +95,22 @@ namespace MeltaRel.Tests
             string document = TestServer.LoadDnaDocument();
             WebService.LoginDNA(ribbon, "alice", "secret");
 
-            Upload("report.docx", "first revision");
+            // Finnish writes times with '.', and the save time must still come out as HH:mm:ss.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fi-FI");
+            try
+            {
+                Upload("report.docx", "first revision");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             Assert.Equal("first revision", File.ReadAllText(TestServer.Server.StoredFile(document, 2)));
             Assert.Equal("2", DocInfo.attRevision);
             Assert.Equal(DateTime.Now.ToString("dd.MM.yyyy"), DocInfo.modifiedDate);
+            Assert.InRange(DocInfo.GetDateTimeLastModified(), DateTime.Now.AddMinutes(-1), DateTime.Now);
         }
 
         [Fact]
