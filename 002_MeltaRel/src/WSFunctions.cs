@@ -41,6 +41,9 @@ namespace MeltaRel
             }
             catch (Exception ex)
             {
+                // UpdateDocument shows the wait form before its try block, so an exception from
+                // there would leave it shown.
+                wait.Hide();
                 log.Error("napaka pri update-u dokumenta", ex);
 
             }
