@@ -80,8 +80,8 @@ namespace MeltaRel
         }
 
         /// <summary>
-        /// A missing property keeps its previous value, so properties from an earlier document can
-        /// carry over unless null was loaded first.
+        /// The document's fields are cleared first, so nothing carries over from an earlier
+        /// document; the session is kept.
         /// </summary>
         public static void LoadInfo(Dictionary<string, string> docProperties)
         {
@@ -103,6 +103,7 @@ namespace MeltaRel
                 return;
             }
 
+            LoadInfo(null);
             String tempStr;
 
             if (docProperties.TryGetValue("dnaUpdateUrl", out tempStr))
@@ -161,8 +162,8 @@ namespace MeltaRel
                 tempStr = null;
             }
 
-            // isDNADoc is only ever set to true here, never back to false, except on the null path
-            // above.
+            // isDNADoc was cleared above, so it is true only when this document holds these
+            // properties.
             if (updateUrl != null && attRevision != null && attPurpose != null && DNAHost != null && isModifiedUrl != null)
             {
                 isDNADoc = true;

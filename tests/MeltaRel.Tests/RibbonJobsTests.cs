@@ -49,6 +49,13 @@ namespace MeltaRel.Tests
             });
 
             Assert.False(DocInfo.isDNADoc);
+
+            // A plain document with properties of its own, made active after a DNA document.
+            TestServer.LoadDnaDocument();
+            DocInfo.LoadInfo(new Dictionary<string, string> { { "Company", "Example" } });
+
+            Assert.False(DocInfo.isDNADoc);
+            Assert.Null(DocInfo.updateUrl);
         }
 
         [Fact]
