@@ -15,7 +15,7 @@ namespace MeltaRel
         /// created first.
         /// </summary>
         private static string appDataPath;
-        private static String catchFilename = "DNAsession.cfg";
+        private static String cacheFilename = "DNAsession.cfg";
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         
         public AppDataHandler()
@@ -34,14 +34,14 @@ namespace MeltaRel
         /// </summary>
         public JSONSessionAppData GetJsessionInfo()
         {
-            String catchPath = Path.Combine(appDataPath, catchFilename);
-            if (!File.Exists(catchPath))
+            String cachePath = Path.Combine(appDataPath, cacheFilename);
+            if (!File.Exists(cachePath))
             {
                 return null;
             }
             try
             {
-                string text = File.ReadAllText(catchPath);
+                string text = File.ReadAllText(cachePath);
                 return JSONFunctions.DeserializeJSon<JSONSessionAppData>(text);
             } catch (Exception e)
             {
@@ -58,11 +58,11 @@ namespace MeltaRel
         public Boolean SaveSessionInfo(String username, String name, String jsession, String dnaTuid)
         {
             JSONSessionAppData jsessionInfo = new JSONSessionAppData(username, name, jsession, dnaTuid);
-            String catchPath = Path.Combine(appDataPath, catchFilename);
+            String cachePath = Path.Combine(appDataPath, cacheFilename);
             try
             {
                 String convert = JSONFunctions.SerializeJSon(jsessionInfo);
-                File.WriteAllText(catchPath, convert);
+                File.WriteAllText(cachePath, convert);
             } catch (Exception e)
             {
                 log.Error("unable to get JSON app data", e);
@@ -77,10 +77,10 @@ namespace MeltaRel
         /// </summary>
         public void DeleteSessionInfo()
         {
-            String catchPath = Path.Combine(appDataPath, catchFilename);
+            String cachePath = Path.Combine(appDataPath, cacheFilename);
             try
             {
-                File.Delete(catchPath);
+                File.Delete(cachePath);
             } catch (Exception e)
             {
                 log.Error("cound not delete session info file", e);

@@ -9,7 +9,7 @@ namespace MeltaRel
     class OfficeManipulationFunctions
     {
         //for some reason you need to move the selection after setting a field if its the first word in the document. Otherwise you cant edit it later.
-        public static void MoveCurasor(Microsoft.Office.Interop.Word.Document doc)
+        public static void MoveCursor(Microsoft.Office.Interop.Word.Document doc)
         {
             // Moves the application's selection, which is not necessarily inside doc.
             Microsoft.Office.Interop.Word.Selection objSelection = doc.Application.Selection;
@@ -19,12 +19,12 @@ namespace MeltaRel
             objSelection.Move(ref unit, ref count);
         }
 
-        public static void MoveCurasor(Microsoft.Office.Interop.Excel.Workbook book)
+        public static void MoveCursor(Microsoft.Office.Interop.Excel.Workbook book)
         {
             // not implemented
         }
 
-        public static void MoveCurasor(Microsoft.Office.Interop.PowerPoint.Presentation pres)
+        public static void MoveCursor(Microsoft.Office.Interop.PowerPoint.Presentation pres)
         {
             // not implemented
         }

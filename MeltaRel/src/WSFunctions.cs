@@ -94,7 +94,7 @@ namespace MeltaRel
         {
 
             //preverimo če imamo valid sesijo in če ne popupamo login formo
-            if (!ValidateJsesion(ribbon))
+            if (!ValidateJsession(ribbon))
             {
                 return false;
             }
@@ -445,7 +445,7 @@ namespace MeltaRel
         /// true if session is valid
         /// </returns>
 
-        public static bool ValidateJsesion(DNARibbonCommon ribbon)
+        public static bool ValidateJsession(DNARibbonCommon ribbon)
         {
             // The cursor position is read before the session check, so the dialog opens where the
             // user clicked even though the check takes time.
