@@ -40,9 +40,7 @@ namespace MeltaRel
             {
                 DataContractJsonSerializer dataContractJsonSerializer = new DataContractJsonSerializer(typeof(T));
                 dataContractJsonSerializer.WriteObject(stream, jsonObject);
-                string jsonString = Encoding.UTF8.GetString(stream.ToArray());
-                stream.Close();
-                return jsonString;
+                return Encoding.UTF8.GetString(stream.ToArray());
             }
         }
     }

@@ -14,7 +14,7 @@ namespace MeltaRel
             // Moves the application's selection, which is not necessarily inside doc.
             Microsoft.Office.Interop.Word.Selection objSelection = doc.Application.Selection;
             object unit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
-            object count = (Int32)1;
+            object count = 1;
             // One character to the right.
             objSelection.Move(ref unit, ref count);
         }
