@@ -12,7 +12,7 @@ using SWord = Microsoft.Office.Interop.Word;
 
 namespace MeltaRel.Tests
 {
-    public class RibbonJobsTests
+    public class RibbonTests
     {
         private readonly DNARibbonCommon ribbon = new DNARibbonCommon(new RibbonFactory());
 
