@@ -39,48 +39,28 @@ namespace MeltaRel.Tests
         }
 
         [Fact]
-        public void WordSaveClickUploadsTheDocument()
+        public void WordSaveClickUploadsTheDocumentUnlessTheServerRejectsIt()
         {
             SWord.Application application = new SWord.Application();
             WordAddIn start = new WordAddIn();
             start.Startup(application, new RibbonFactory());
-            application.Activate(new SWord.Document(application, TestServer.NewFile("report.docx", "word bytes")));
+            SWord.Document doc = new SWord.Document(application, TestServer.NewFile("report.docx", "word bytes"));
+            application.Activate(doc);
 
+            AssertRejectedSaveClickKeeps(start.ribbon, doc);
             AssertSaveClickUploads(start.ribbon, "word bytes");
         }
 
         [Fact]
-        public void ExcelAndPowerPointSaveClicksUploadTheFile()
+        public void ExcelAndPowerPointSaveClicksUploadTheFileUnlessTheServerRejectsIt()
         {
-            SExcel.Application excel = new SExcel.Application();
-            ExcelAddIn excelStart = new ExcelAddIn();
-            excelStart.Startup(excel, new RibbonFactory());
-            excel.Activate(new SExcel.Workbook(TestServer.NewFile("book.xlsx", "excel bytes")));
-            AssertSaveClickUploads(excelStart.ribbon, "excel bytes");
-
-            SPowerPoint.Application powerPoint = new SPowerPoint.Application();
-            PowerPointAddIn powerPointStart = new PowerPointAddIn();
-            powerPointStart.Startup(powerPoint, new RibbonFactory());
-            powerPoint.Activate(new SPowerPoint.Presentation(TestServer.NewFile("slides.pptx", "powerpoint bytes")));
-            AssertSaveClickUploads(powerPointStart.ribbon, "powerpoint bytes");
-        }
-
-        [Fact]
-        public void SaveClicksRejectedByTheServerLeaveTheDocumentsUntouched()
-        {
-            SWord.Application word = new SWord.Application();
-            WordAddIn wordStart = new WordAddIn();
-            wordStart.Startup(word, new RibbonFactory());
-            SWord.Document doc = new SWord.Document(word, TestServer.NewFile("report.docx", "word bytes"));
-            word.Activate(doc);
-            AssertRejectedSaveClickKeeps(wordStart.ribbon, doc);
-
             SExcel.Application excel = new SExcel.Application();
             ExcelAddIn excelStart = new ExcelAddIn();
             excelStart.Startup(excel, new RibbonFactory());
             SExcel.Workbook book = new SExcel.Workbook(TestServer.NewFile("book.xlsx", "excel bytes"));
             excel.Activate(book);
             AssertRejectedSaveClickKeeps(excelStart.ribbon, book);
+            AssertSaveClickUploads(excelStart.ribbon, "excel bytes");
 
             SPowerPoint.Application powerPoint = new SPowerPoint.Application();
             PowerPointAddIn powerPointStart = new PowerPointAddIn();
@@ -88,6 +68,7 @@ namespace MeltaRel.Tests
             SPowerPoint.Presentation pres = new SPowerPoint.Presentation(TestServer.NewFile("slides.pptx", "powerpoint bytes"));
             powerPoint.Activate(pres);
             AssertRejectedSaveClickKeeps(powerPointStart.ribbon, pres);
+            AssertSaveClickUploads(powerPointStart.ribbon, "powerpoint bytes");
         }
 
         /// <summary>
